@@ -96,7 +96,7 @@ namespace Welririx.Billing
             {
                 // NewComponent gave no IAccount, so an error Result is returned and no copy is
                 // made.
-                l_enmResults += new Result(this, (long)ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Account component is null in InitView");
+                l_enmResults += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Account component is null in InitView");
             }
             return l_enmResults;
         }
@@ -161,7 +161,7 @@ namespace Welririx.Billing
             }
             else
             {
-                l_enmResults += new Result(this, (long)ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Account component is null in OnCloseAccountContacts");
+                l_enmResults += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Account component is null in OnCloseAccountContacts");
             }
 			return l_enmResults;
 		}
